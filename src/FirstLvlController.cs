@@ -169,6 +169,12 @@ public class FirstLvlController : MonoBehaviour {
 		Player.GetComponent<PlayerManager>().GunFire ();
 	}
 
+	public void ShowCameraFullMap ()
+	{
+		cameraFollow = false;
+		Camera.main.orthographicSize = 50f;
+	}
+
 	public void HideCameraFullMap ()
 	{
 		cameraFollow = true;
