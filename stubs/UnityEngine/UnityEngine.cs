@@ -13,11 +13,7 @@ namespace UnityEngine {
 		public string name;
 
 		public static void Destroy (Object obj) {
-			if (obj is GameObject go) {
-				go.Remove ();
-			} else if (obj is Component component) {
-				component.gameObject.components.Remove (component);
-			}
+			(obj as GameObject)?.Remove ();
 		}
 	}
 
@@ -52,7 +48,7 @@ namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		public static readonly List<GameObject> all = new List<GameObject> ();
-		internal readonly List<Component> components = new List<Component> ();
+		readonly List<Component> components = new List<Component> ();
 		internal bool destroyed;
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
@@ -233,7 +229,7 @@ namespace UnityEngine {
 		static IEnumerable<MonoBehaviour> Live () {
 			foreach (GameObject go in GameObject.all.ToArray ()) {
 				foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour> ()) {
-					if (!go.destroyed && go.activeInHierarchy && go.components.Contains (script)) {
+					if (!go.destroyed && go.activeInHierarchy) {
 						yield return script;
 					}
 				}
