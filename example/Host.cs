@@ -36,7 +36,9 @@ public static class Host {
 				}
 				return;
 			case "move":
-				Move (float.Parse (words[1]), float.Parse (words[2]));
+				if (!Move (float.Parse (words[1]), float.Parse (words[2]))) {
+					Console.WriteLine ("there is no player here");
+				}
 				return;
 			case "wait":
 				Wait (float.Parse (words[1]));
@@ -66,8 +68,12 @@ public static class Host {
 	}
 
 	// The player's own controls are not among the scripts: this puts the player there.
-	public static void Move (float x, float y) {
-		Find ("Player").transform.position = new Vector3 (x, y, 0f);
+	public static bool Move (float x, float y) {
+		GameObject player = Find ("Player");
+		if (player != null) {
+			player.transform.position = new Vector3 (x, y, 0f);
+		}
+		return player != null;
 	}
 
 	public static void Wait (float seconds) {
