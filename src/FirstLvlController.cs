@@ -155,8 +155,8 @@ public class FirstLvlController : MonoBehaviour {
 	{
 		gameOver = true;
 		gameStart = false;
-		// UNLOCK becomes level+1. Level 2 is the last and unlocks nothing.
-		if (level < 2)
+		// UNLOCK becomes level+1 unless it is already higher. Level 2 is the last and unlocks nothing.
+		if (level < 2 && level + 1 > unlock)
 		{
 			PlayerPrefs.SetInt("UNLOCK", level+1);
 		}

@@ -220,6 +220,13 @@ public class GameTests {
 		Assert.True (Shown ("SuccessPanel"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("UNLOCK", 0));
 		Assert.Contains ("ad: interstitial requested", Printed ());
+		// Replaying a level that is behind the saved progress keeps it.
+		PlayerPrefs.SetInt ("UNLOCK", 2);
+		Play ();
+		GrabBothAndPlant ();
+		Visit (100f);
+		Host.Click ("Trigger");
+		Assert.Equal (2, PlayerPrefs.GetInt ("UNLOCK", 0));
 	}
 
 	[Fact]
